@@ -1,0 +1,70 @@
+namespace Melbelor.QT.Common.UI
+{
+	partial class NQCQguCtrQuestion
+		{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose( bool disposing )
+			{
+			if ( disposing && (components != null) )
+				{
+				components.Dispose();
+				}
+			base.Dispose( disposing );
+			}
+
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support.
+		/// </summary>
+		private void InitializeComponent()
+			{
+			this.m_txtTitle = new System.Windows.Forms.Label();
+			this.m_txtQuestion = new System.Windows.Forms.Label();
+			this.SuspendLayout();
+			// 
+			// m_txtTitle
+			// 
+			this.m_txtTitle.AutoSize = true;
+			this.m_txtTitle.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
+			this.m_txtTitle.Location = new System.Drawing.Point( 11, 9 );
+			this.m_txtTitle.Name = "m_txtTitle";
+			this.m_txtTitle.Size = new System.Drawing.Size( 0, 13 );
+			this.m_txtTitle.TabIndex = 0;
+			// 
+			// m_txtQuestion
+			// 
+			this.m_txtQuestion.AutoSize = true;
+			this.m_txtQuestion.Location = new System.Drawing.Point( 11, 38 );
+			this.m_txtQuestion.Name = "m_txtQuestion";
+			this.m_txtQuestion.Size = new System.Drawing.Size( 0, 13 );
+			this.m_txtQuestion.TabIndex = 1;
+			// 
+			// NQCQguCtrQuestion
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 13F );
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.Controls.Add( this.m_txtQuestion );
+			this.Controls.Add( this.m_txtTitle );
+			this.Name = "NQCQguCtrQuestion";
+			this.Size = new System.Drawing.Size( 500, 80 );
+			this.SizeChanged += new System.EventHandler( this.NQCQguCtrQuestion_SizeChanged );
+			this.ResumeLayout( false );
+			this.PerformLayout();
+			}
+
+		#endregion
+
+		private System.Windows.Forms.Label m_txtTitle;
+		private System.Windows.Forms.Label m_txtQuestion;
+		}
+	}
