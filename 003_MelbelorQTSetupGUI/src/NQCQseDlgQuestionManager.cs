@@ -562,19 +562,15 @@ namespace Melbelor.QT.SetupGUI
                 //Create the control for the current question
                 switch (question.AnswerType)
                 {
-                    case EAnswerType.IsText:
+                    case EAnswerType.eOpenended:
                         this.m_QuestionControl = new NQCQguCtrOpenEnded(question);
                         break;
-                    case EAnswerType.IsNumeric:
+                    case EAnswerType.eLikertScale:
                         this.m_QuestionControl = new NQCQguCtrLikertScale(question);
                         break;
-                    case EAnswerType.IsSelection:
+                    case EAnswerType.eMultiChoise:
                         this.m_QuestionControl = new NQCQguCtrMultiChoise(question);
                         break;
-                    case EAnswerType.IsInformative:
-                        // Informative questions return before the tab is cleared, so no control is
-                        // built and the tab keeps its current content.
-                        return;
                     default:
                         return;
                 }
@@ -905,6 +901,8 @@ namespace Melbelor.QT.SetupGUI
             if (dlgConnect.ShowDialog(this) == DialogResult.OK)
             {
                 this.m_manager.Settings.Save();
+                // The link is built again to the new computer and port.
+                this.m_manager.NetworkControl.Disconnect();
             }
 
             // An aborted thread cannot be restarted, so a fresh one is created. This happens
@@ -935,8 +933,10 @@ namespace Melbelor.QT.SetupGUI
         /// </summary>
         private void NQCQseDlgQuestionManager_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Clearing Connected ends the GetAnswer loop. The window rectangle is saved for the
-            // next constructor call.
+            // Clearing Connected ends the GetAnswer loop; the connection thread is stopped first,
+            // so that it doesn't set Connected again. The window rectangle is saved for the next
+            // constructor call.
+            this.m_threadConnectionTest.Abort();
             this.m_manager.Connected = false;
             Settings.Default.m_recWindow = new Rectangle(this.Left, this.Top, this.Width, this.Height);
             Settings.Default.Save();

@@ -86,7 +86,7 @@ namespace Melbelor.Wix.Bootstrapper
             if( e.ChangedButton == MouseButton.Left )
             {
                 // DragMove needs the left button down, so other buttons are ignored.
-                GetWindow( this ).DragMove();
+                Window.GetWindow( this ).DragMove();
             }
         }
     }

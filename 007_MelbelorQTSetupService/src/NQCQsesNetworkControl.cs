@@ -69,9 +69,9 @@ namespace Melbelor.QT.SetupService
         }
 
         /// <summary>
-        /// Drops the channel and its factory.
+        /// Drops the channel and its factory; TestConnection is false until Connect.
         /// </summary>
-        private void Disconnect()
+        public void Disconnect()
         {
             if (this.m_channel != null)
             {

@@ -14,7 +14,6 @@ using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows.Controls;
 using System.Reflection;
-using Melbelor.Wix.Bootstrapper.Customs;
 using Melbelor.Wix.Bootstrapper.Support;
 
 namespace Melbelor.Wix.Bootstrapper.ViewModels

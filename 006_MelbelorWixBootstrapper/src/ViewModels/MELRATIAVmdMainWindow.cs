@@ -1,4 +1,3 @@
-using Melbelor.Wix.Bootstrapper.Customs;
 using Melbelor.Wix.Bootstrapper.Support;
 using GalaSoft.MvvmLight;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;

@@ -9,11 +9,7 @@ using GalaSoft.MvvmLight.Threading;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Melbelor.Wix.Bootstrapper.Converters;
 using Melbelor.Wix.Bootstrapper.Properties;
-using Melbelor.Wix.Bootstrapper.Services.Implement;
 using Melbelor.Wix.Bootstrapper.Support;
-using Melbelor.Wix.Bootstrapper.Support.View;
-using Melbelor.Wix.Bootstrapper.Support.ViewModel;
-using Melbelor.Wix.Bootstrapper.Support.Wix;
 using static Melbelor.Wix.Bootstrapper.Support.MELRATIATypes;
 using ErrorEventArgs = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.ErrorEventArgs;
 
@@ -181,7 +177,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 		void OnExecuteMsiMessage(object sender, ExecuteMsiMessageEventArgs e) {
 			WaitForResponse();
 			lock (this) {
-				if (MessageType.ActionStart == e.MessageType) {
+				if (InstallMessage.ActionStart == e.MessageType) {
 					Message = e.Message;
 				}
 				e.Result = ActionResult;
@@ -257,8 +253,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 								                                               (e.ErrorMessage,
 								                                                Name,
 								                                                Resources.ID_BA_ABORT_BUTTON_TEXT,
-								                                                Resources.ID_BA_RETRY_BUTTON_TEXT,
 								                                                Resources.ID_BA_IGNORE_BUTTON_TEXT,
+								                                                Resources.ID_BA_RETRY_BUTTON_TEXT,
 								                                                confirmed => {
 									                                                // ShowConfirmMessageEx reports three choices as
 									                                                // null, true or false. Here null is Retry, true is
@@ -286,8 +282,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 								                                               (e.ErrorMessage,
 								                                                Name,
 								                                                Resources.ID_BA_YES_BUTTON_TEXT,
-								                                                Resources.ID_BA_NO_BUTTON_TEXT,
 								                                                Resources.ID_BA_CANCEL_BUTTON_TEXT,
+								                                                Resources.ID_BA_NO_BUTTON_TEXT,
 								                                                confirmed => {
 									                                                // Null maps to No, true to Yes and false to Cancel.
 									                                                if (confirmed == null)
@@ -392,7 +388,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 				DialogService.ShowConfirmMessageEx(
 				                                   message,
 				                                   Name,
-				                                   Resources.ID_BA_RETRY_BUTTON_TEXT, Resources.ID_BA_CONTINUE_BUTTON_TEXT, Resources.ID_BA_CANCEL_BUTTON_TEXT,
+				                                   Resources.ID_BA_RETRY_BUTTON_TEXT, Resources.ID_BA_CANCEL_BUTTON_TEXT, Resources.ID_BA_CONTINUE_BUTTON_TEXT,
 				                                   confirmed => {
 					                                   // Null is Continue, true is Retry and false is
 					                                   // Cancel, matching the Retry/Continue/Cancel button

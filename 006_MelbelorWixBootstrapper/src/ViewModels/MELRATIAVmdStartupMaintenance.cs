@@ -225,7 +225,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                     MELRATIAWiX.BootstrapperDispatcher.BeginInvoke(new Action(() =>
                     {
                         string message = string.Format(Properties.Resources.ID_BA_APPLICATION_RUNNING_TEXT, Name);
-                        this.DialogService.ShowConfirmMessageEx(message, Name, Properties.Resources.ID_BA_RETRY_BUTTON_TEXT, Properties.Resources.ID_BA_CONTINUE_BUTTON_TEXT, Properties.Resources.ID_BA_CANCEL_BUTTON_TEXT, (bool? confirmed) =>
+                        this.DialogService.ShowConfirmMessageEx(message, Name, Properties.Resources.ID_BA_RETRY_BUTTON_TEXT, Properties.Resources.ID_BA_CANCEL_BUTTON_TEXT, Properties.Resources.ID_BA_CONTINUE_BUTTON_TEXT, (bool? confirmed) =>
                         {
                             if (confirmed.HasValue)
                             {

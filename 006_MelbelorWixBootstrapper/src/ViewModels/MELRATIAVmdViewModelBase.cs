@@ -21,7 +21,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 	/// by every view model deriving from this base; setting one instance's value changes what all
 	/// of them read.
 	/// </summary>
-	public abstract class MELRATIAVmdViewModelBase : ViewModelBase
+	public abstract class MELRATIAVmdViewModelBase : GalaSoft.MvvmLight.ViewModelBase
 	{
 		private static Support.MELRATIATypes.InstallState m_state;
 		private static Support.MELRATIATypes.CurrentViewModelType m_currentViewModelType;
@@ -215,7 +215,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                     // Set before the dialog is shown so the engine can hold while the user
                     // decides.
                     PauseEngine = true;
-                    DialogService.ShowConfirmMessage(Resources.ID_BA_EXIT_MESSAGE, null, Resources.ID_BA_YES_BUTTON_TEXT, Resources.ID_BA_NO_BUTTON_TEXT, 
+                    DialogService.ShowConfirmMessage(string.Format(Resources.ID_BA_EXIT_MESSAGE, Name), null, Resources.ID_BA_YES_BUTTON_TEXT, Resources.ID_BA_NO_BUTTON_TEXT, 
                         (bool? confirmed) =>
                         {
                             // A null answer leaves the refusal in place and leaves the engine
@@ -235,6 +235,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                     // Cancel installation
                     Model.LogMessage(LogLevel.Verbose, "Cancelling...");
                     ActionResult = Result.Cancel;
+                    if (eventArgs != null)
+                        eventArgs.Cancel = true;
                     return;
                 }
 

@@ -1,0 +1,13 @@
+namespace Melbelor.Wix.Bootstrapper.Views
+{
+    /// <summary>
+    /// Interaction logic for MELRATIAViewActionComplete.xaml
+    /// </summary>
+    public partial class MELRATIAViewActionComplete
+    {
+        public MELRATIAViewActionComplete()
+        {
+            InitializeComponent();
+        }
+    }
+}
