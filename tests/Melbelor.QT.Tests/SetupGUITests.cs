@@ -191,7 +191,7 @@ namespace Melbelor.QT.Tests
                 refused(Resources.strTooManyAnswer);
                 answers.Lines = new[] { "Red", "Green", "Red" };
                 refused(Resources.strAnswerDupplication);
-                Assert.Equal(0, Find<ListBox>(setup, "m_listBoxQuestion").Items.Count);
+                Assert.Empty(Find<ListBox>(setup, "m_listBoxQuestion").Items);
             }
             Assert.Equal(0, settings.ListQuestion.Count);
         }
