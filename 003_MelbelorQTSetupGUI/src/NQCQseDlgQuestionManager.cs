@@ -388,8 +388,11 @@ namespace Melbelor.QT.SetupGUI
             this.m_tabAllAnswer.Controls.Add(this.m_AllAnswerControl);
 
             // Fills the all-answers view from the manager's current questions and answers before
-            // any answer arrives.
-            m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+            // any answer arrives; with no questionnaire opened it stays empty.
+            if (m_manager.ListQuestion != null)
+            {
+                m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+            }
 
             this.Font = SystemFonts.DialogFont;
             m_fontQuestionnareTitle = new Font(SystemFonts.CaptionFont, FontStyle.Bold);
@@ -665,8 +668,8 @@ namespace Melbelor.QT.SetupGUI
                         // Moves the answer's timestamp onto this computer's clock.
                         tAnswer.Time += this.m_manager.TimeCompOffset;
 
-                        //add the gotten answer to the list in the manager
-                        this.m_manager.ListAnswer.Add(tAnswer);
+                        //add the gotten answer to the list in the manager, on the UI thread that reads it
+                        this.Invoke((MethodInvoker)delegate { this.m_manager.ListAnswer.Add(tAnswer); });
 
                         //communicate with the main thread that gui update is needed
                         this.Invoke(this.m_eventAnswerReceived);
@@ -836,6 +839,12 @@ namespace Melbelor.QT.SetupGUI
         /// </summary>
         private void m_listBoxView_SelectedIndexChanged(object sender, System.EventArgs e)
         {            
+            // Clearing the list in UpdateGUI leaves no selection; the chosen question is kept, so
+            // that UpdateGUI can select it again.
+            if (this.m_listBoxView.SelectedIndex < 0)
+            {
+                return;
+            }
             // The list index equals the question index because UpdateGUI adds one item per
             // question in order.
             this.m_manager.SelectedQuestion = this.m_manager.ListQuestion[this.m_listBoxView.SelectedIndex];
@@ -869,6 +878,7 @@ namespace Melbelor.QT.SetupGUI
 
             //Change the setting and update the settings in the previous as well 
             dlgSetup.ShowDialog(this);
+            dlgSetup.Dispose();
 
             this.UpdateGUI();
             this.UpdateState();
@@ -952,6 +962,7 @@ namespace Melbelor.QT.SetupGUI
             NQCQseDlgQuestionPreview dlgPreview = new NQCQseDlgQuestionPreview(this.m_manager.SelectedQuestion,
                 this.m_manager.Settings.UI);
             dlgPreview.ShowDialog(this);
+            dlgPreview.Dispose();
         }
 
         /// <summary>
@@ -1013,14 +1024,20 @@ namespace Melbelor.QT.SetupGUI
                 this.m_AllAnswerControl != null && this.m_manager != null)
             {
                 this.m_AnswerControl.SetAnswers(this.m_manager.SelectedQuestion, this.m_manager.ListAnswer);
-                this.m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+                if (m_manager.ListQuestion != null)
+                {
+                    this.m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+                }
             }
         }
 
         private void m_tabView_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.m_AnswerControl.SetAnswers(this.m_manager.SelectedQuestion, this.m_manager.ListAnswer);
-            this.m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+            if (m_manager.ListQuestion != null)
+            {
+                this.m_AllAnswerControl.SetAnswers(m_manager.ListQuestion.Questions, m_manager.ListAnswer);
+            }
         }
 
         private void NQCQseDlgQuestionManager_Load(object sender, System.EventArgs e)

@@ -91,6 +91,15 @@ namespace Melbelor.QT.Tests
                 {
                     Assert.IsType<NQCQguCtrEmpty>(Find<TabPage>(dlg, "m_tabQuestion").Controls[0]);
                 }
+                NQCQsesManager managerNone = new NQCQsesManager(folder.Path);
+                managerNone.Settings.ListQuestion = null;
+                using (NQCQseDlgQuestionManager dlg = new NQCQseDlgQuestionManager(managerNone))
+                {
+                    dlg.Show();
+                    Find<TabControl>(dlg, "m_tabView").SelectedIndex = 2;
+                    Assert.Equal(Resources.strNoOpenedQuestionnaire, Find<TextBox>(dlg, "m_editDesc").Text);
+                    Assert.False(Find<ToolStrip>(dlg, "m_toolbar").Items["m_btnSetup"].Enabled);
+                }
                 NQCQsesManager manager = Manager(folder, ERunMode.Standalone, 18760);
                 using (NQCQseDlgQuestionManager dlg = new NQCQseDlgQuestionManager(manager))
                 {
@@ -101,6 +110,10 @@ namespace Melbelor.QT.Tests
                     Assert.IsType<NQCQguCtrLikertScale>(tab.Controls[0]);
                     list.SelectedIndex = 1;
                     Assert.IsType<NQCQguCtrMultiChoise>(tab.Controls[0]);
+                    Assert.Same(manager.ListQuestion[1], manager.SelectedQuestion);
+
+                    // No selection, as while the list is cleared, keeps the chosen question.
+                    list.SelectedIndex = -1;
                     Assert.Same(manager.ListQuestion[1], manager.SelectedQuestion);
                 }
             }
