@@ -48,7 +48,7 @@ namespace Melbelor.QT.Common.UI
                     {
                     StringBuilder sb = new StringBuilder();
 
-                    sb.Append(answer.Time.ToString("hh:mm:ss"));
+                    sb.Append(answer.Time.ToString("HH:mm:ss"));
                     sb.Append(" - ");
                     sb.Append(answer.AnswerString);
 
@@ -82,7 +82,7 @@ namespace Melbelor.QT.Common.UI
 
                 StringBuilder sb = new StringBuilder();
 
-                sb.Append(answer.Time.ToString("hh:mm:ss"));
+                sb.Append(answer.Time.ToString("HH:mm:ss"));
                 sb.Append(" - ");
 
                 // An answer with no matching question is listed without a title segment.

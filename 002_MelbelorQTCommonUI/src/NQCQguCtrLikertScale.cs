@@ -16,6 +16,7 @@ namespace Melbelor.QT.Common.UI
         NQCQussQuestion         m_Question;             // question object
         NQCQguCtrQuestion       m_ctrlQuestion;         // title and question control
         List<RadioButton>		m_listRadio;			// list of radiobuttons
+        List<RadioButton>		m_listShown;			// radiobuttons of the scale, the hidden ones left out
 		ValidateAction			m_eventValidate;		// delegate for validate function
 
         #endregion
@@ -72,6 +73,9 @@ namespace Melbelor.QT.Common.UI
 				m_listRadio[4].Visible = false;
 				m_listRadio[5].Visible = true;
 				}
+
+			// Kept here, as Visible reads false for every button while the hosting form or page is hidden
+			m_listShown = m_listRadio.FindAll( btn => btn.Visible );
 
 			// render answer text
 			if ( m_Question.NrOfChoises % 2 == 0 )
@@ -236,7 +240,7 @@ namespace Melbelor.QT.Common.UI
 				// buttons 3 and 5) still give 1 and 2. It gives -1 when nothing is checked.
 				for ( int i = 0; i < m_listRadio.Count; i++ )
 					{
-					if ( m_listRadio[ i ].Visible == false)
+					if ( !m_listShown.Contains( m_listRadio[ i ] ) )
 						nSkipped++;
 					else if (m_listRadio[ i ].Checked)
 						return i - nSkipped + 1;
@@ -261,7 +265,7 @@ namespace Melbelor.QT.Common.UI
                 {
 				foreach ( RadioButton btn in m_listRadio )
 					{
-					if ( btn.Visible && btn.Checked )
+					if ( m_listShown.Contains( btn ) && btn.Checked )
 						return true;
 					}
 

@@ -71,8 +71,9 @@ namespace Melbelor.QT.Text
                         // After the loop, the last character appended is the one that made the
                         // line reach the width, so stepping back one keeps only what fits. For
                         // example, if adding the fifth character reaches nMaxWidth, j becomes 5
-                        // and the first 4 characters stay on this line.
-                        j -= 1;
+                        // and the first 4 characters stay on this line. An empty line keeps at least
+                        // one character, so that a character wider than the line still moves on.
+                        j = Math.Max(j - 1, lastOneText.Length > 0 ? 0 : 1);
 
                         newText = AddSpaceIfNeed(newText) + Strs[i].Substring(0, j) + "\r\n";
                         // The rest of the split word replaces the array entry, so when the word is

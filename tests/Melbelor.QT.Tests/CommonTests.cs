@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Melbelor.QT.Common.Service;
 using Melbelor.QT.Common.UI;
@@ -38,7 +39,7 @@ namespace Melbelor.QT.Tests
             NQCQguCtrLikertScale likert = new NQCQguCtrLikertScale(SetupServiceTests.Question(1, EAnswerType.eLikertScale, nChoices, "Disagree", "Agree"));
             int nValidated = 0;
             likert.ValidateEvent = () => nValidated++;
-            using (Show(likert))
+            using (Form form = Show(likert))
             {
                 List<RadioButton> listVisible = likert.Controls.OfType<RadioButton>().Where(radio => radio.Visible).OrderBy(radio => radio.Left).ToList();
 
@@ -55,6 +56,10 @@ namespace Melbelor.QT.Tests
                 }
                 Assert.True(likert.Valid);
                 Assert.True(nValidated > 0);
+
+                // The answer stays readable once the hosting form is hidden.
+                form.Hide();
+                Assert.Equal(nChoices, likert.AnswerNumber);
             }
         }
 
@@ -124,13 +129,13 @@ namespace Melbelor.QT.Tests
             {
                 new NQCQussAnswer { QuestionID = 1, AnswerString = "first", Time = time },
                 new NQCQussAnswer { QuestionID = 2, AnswerString = "second", Time = time.AddSeconds(1) },
-                new NQCQussAnswer { QuestionID = 1, AnswerString = "third", Time = time.AddSeconds(2) },
+                new NQCQussAnswer { QuestionID = 1, AnswerString = "third", Time = time.AddHours(12).AddSeconds(2) },
             };
             NQCQguCtrAnswer control = new NQCQguCtrAnswer();
             ListBox list = control.Controls.OfType<ListBox>().Single();
 
             control.SetAnswers(listQuestion[0], listAnswer);
-            Assert.Equal(new[] { "10:04:05 - first", "10:04:07 - third" }, list.Items.Cast<string>());
+            Assert.Equal(new[] { "10:04:05 - first", "22:04:07 - third" }, list.Items.Cast<string>());
 
             control.SetAnswers(listQuestion, listAnswer);
             Assert.Equal("10:04:06 - Title 2 - second", list.Items[1]);
@@ -167,6 +172,11 @@ namespace Melbelor.QT.Tests
             Assert.True(arrLine.Length > 3);
             Assert.All(arrLine, strLine => Assert.True(TextRenderer.MeasureText(strLine, font).Width <= 100, strLine));
             Assert.Equal(strText.Replace(" ", ""), string.Concat(arrLine).Replace(" ", ""));
+
+            // A width under one character still places a character a line.
+            Task<string> taskNarrow = Task.Run(() => NQCTxt.WrapString("ab", font, 1));
+            Assert.True(taskNarrow.Wait(10000), "WrapString does not end");
+            Assert.Equal(new[] { "a", "b" }, taskNarrow.Result.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries));
         }
     }
 }
