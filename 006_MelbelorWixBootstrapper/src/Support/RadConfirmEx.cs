@@ -28,7 +28,7 @@ namespace Melbelor.Wix.Bootstrapper.Support
             Button cancel1 = GetTemplateChild("Cancel1") as Button;
             // The ignore text is applied only when the parameters are the extended type and carry
             // content; otherwise the template's default is kept.
-            if (cancel1 != null && DialogParams != null && (DialogParams as DialogParametersEx).IgnoreButtonContent != null)
+            if (cancel1 != null && DialogParams is DialogParametersEx && (DialogParams as DialogParametersEx).IgnoreButtonContent != null)
                 cancel1.Content = (DialogParams as DialogParametersEx).IgnoreButtonContent;
 
             // Runs after the content is set, so the base setup works with the custom button text.

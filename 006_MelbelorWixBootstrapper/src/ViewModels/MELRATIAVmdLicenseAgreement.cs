@@ -132,28 +132,30 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
             // Declared outside the try so the finally block can dispose it even when the import
             // throws.
             Stream stream = null;
+            // Built apart and handed to the view only when complete, so this worker task never
+            // changes the document the view shows.
+            RadDocument document = new RadDocument();
             try
             {
-                stream = new FileStream(MelbelorBALicenseFile, FileMode.Open);
+                stream = new FileStream(MelbelorBALicenseFile, FileMode.Open, FileAccess.Read);
                 IDocumentFormatProvider luaFormatProvider = new RtfFormatProvider();
-                EulaDocument = luaFormatProvider.Import(stream);
+                document = luaFormatProvider.Import(stream);
 
                 // Runs after the import so the fixed text colour replaces whatever colours the RTF
                 // carries.
-                EulaDocument.LayoutMode = DocumentLayoutMode.Paged;
-                ChangeEULATextColor();
+                document.LayoutMode = DocumentLayoutMode.Paged;
+                ChangeEULATextColor(document);
 
             }
             catch (FileNotFoundException)
             {
-                // On failure the message is inserted into the document already held, not into an
-                // import result.
-                RadDocumentEditor editorDocumentt = new RadDocumentEditor(EulaDocument);
+                // On failure the message is inserted into the document built so far.
+                RadDocumentEditor editorDocumentt = new RadDocumentEditor(document);
                 editorDocumentt.Insert("[Include license.rtf file as a payload in your Bundle to show license agreement here.]");
             }
             catch (Exception)
             {
-                RadDocumentEditor editorDocumentt = new RadDocumentEditor(EulaDocument);
+                RadDocumentEditor editorDocumentt = new RadDocumentEditor(document);
                 editorDocumentt.Insert("End-User License Agreement could not be loaded.");
             }
             finally
@@ -163,13 +165,14 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                     stream.Dispose();
                 }
             }
+            EulaDocument = document;
         }
 
-        private void ChangeEULATextColor()
+        private void ChangeEULATextColor(RadDocument document)
         {
             // ChangeForeColor works on the current selection, so the whole document is selected
             // first and the selection cleared afterwards.
-            RadDocumentEditor editorDocument = new RadDocumentEditor(EulaDocument);
+            RadDocumentEditor editorDocument = new RadDocumentEditor(document);
             //Select all text in document.
             editorDocument.Document.Selection.SelectAll();
             //Change text color.

@@ -330,6 +330,11 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                         }
                     }));
                 }
+                else
+                {
+                    // Without a window to ask in, the default folder is planned at once.
+                    Model.PlanAction(Model.Command.Action);
+                }
             }
             else
             {

@@ -48,26 +48,41 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 		///     Initializes a new instance of the MELRATIAVmdProgress class.
 		/// </summary>
 		public MELRATIAVmdProgress() {
-            Model.BootstrapperApplication.CacheAcquireProgress += (sender, e) => OnCacheAcquireProgress(sender, e);
-			Model.BootstrapperApplication.ExecuteProgress += (sender, e) => OnExecuteProgress(sender, e);
-			Model.BootstrapperApplication.CacheComplete += (sender, e) => OnCacheComplete(sender, e);
-			Model.BootstrapperApplication.ApplyPhaseCount += (sender, e) => OnApplyPhaseCount(sender, e);
-			Model.BootstrapperApplication.PlanComplete += (sender, e) => OnPlanComplete(sender, e);
-			Model.BootstrapperApplication.ApplyBegin += (sender, e) => OnApplyBegin(sender, e);
-			Model.BootstrapperApplication.ApplyComplete += (sender, e) => OnApplyComplete(sender, e);
-			Model.BootstrapperApplication.ExecutePackageBegin += (sender, e) => OnExecutePackageBegin(sender, e);
-			Model.BootstrapperApplication.ExecutePackageComplete += (sender, e) => OnExecutePackageComplete(sender, e);
-			Model.BootstrapperApplication.Progress += (sender, e) => OnProgress(sender, e);
-			Model.BootstrapperApplication.ExecuteMsiMessage += (sender, e) => OnExecuteMsiMessage(sender, e);
-			Model.BootstrapperApplication.Error += (sender, e) => OnError(sender, e);
-			Model.BootstrapperApplication.ExecuteFilesInUse += (sender, e) => OnExecuteFileInUse(sender, e);
-			Model.BootstrapperApplication.ResolveSource += (sender, e) => OnResolveResource(sender, e);
+            Model.BootstrapperApplication.CacheAcquireProgress += OnCacheAcquireProgress;
+			Model.BootstrapperApplication.ExecuteProgress += OnExecuteProgress;
+			Model.BootstrapperApplication.CacheComplete += OnCacheComplete;
+			Model.BootstrapperApplication.ApplyPhaseCount += OnApplyPhaseCount;
+			Model.BootstrapperApplication.PlanComplete += OnPlanComplete;
+			Model.BootstrapperApplication.ApplyBegin += OnApplyBegin;
+			Model.BootstrapperApplication.ApplyComplete += OnApplyComplete;
+			Model.BootstrapperApplication.ExecutePackageBegin += OnExecutePackageBegin;
+			Model.BootstrapperApplication.ExecutePackageComplete += OnExecutePackageComplete;
+			Model.BootstrapperApplication.Progress += OnProgress;
+			Model.BootstrapperApplication.ExecuteMsiMessage += OnExecuteMsiMessage;
+			Model.BootstrapperApplication.Error += OnError;
+			Model.BootstrapperApplication.ExecuteFilesInUse += OnExecuteFileInUse;
+			Model.BootstrapperApplication.ResolveSource += OnResolveResource;
 		}
 
 		public override void Cleanup() {
 			// The instance is removed from the container so a later resolve creates a fresh one.
 			if (SimpleIoc.Default.IsRegistered<MELRATIAVmdProgress>())
 				SimpleIoc.Default.Unregister<MELRATIAVmdProgress>();
+			// It leaves the engine events too, so that the fresh one is the only one answering them.
+			Model.BootstrapperApplication.CacheAcquireProgress -= OnCacheAcquireProgress;
+			Model.BootstrapperApplication.ExecuteProgress -= OnExecuteProgress;
+			Model.BootstrapperApplication.CacheComplete -= OnCacheComplete;
+			Model.BootstrapperApplication.ApplyPhaseCount -= OnApplyPhaseCount;
+			Model.BootstrapperApplication.PlanComplete -= OnPlanComplete;
+			Model.BootstrapperApplication.ApplyBegin -= OnApplyBegin;
+			Model.BootstrapperApplication.ApplyComplete -= OnApplyComplete;
+			Model.BootstrapperApplication.ExecutePackageBegin -= OnExecutePackageBegin;
+			Model.BootstrapperApplication.ExecutePackageComplete -= OnExecutePackageComplete;
+			Model.BootstrapperApplication.Progress -= OnProgress;
+			Model.BootstrapperApplication.ExecuteMsiMessage -= OnExecuteMsiMessage;
+			Model.BootstrapperApplication.Error -= OnError;
+			Model.BootstrapperApplication.ExecuteFilesInUse -= OnExecuteFileInUse;
+			Model.BootstrapperApplication.ResolveSource -= OnResolveResource;
 			base.Cleanup();
 		}
 

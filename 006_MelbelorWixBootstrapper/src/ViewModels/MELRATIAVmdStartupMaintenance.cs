@@ -141,11 +141,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                     // gives Absent.
                     e.State = Model.GetBurnVariableValue(e.FeatureId) == bool.TrueString ? FeatureState.Local : FeatureState.Absent;
                 }
-                else
-                {
-                    // During Modify, features without a variable are planned as Source.
-                    e.State = FeatureState.Source;
-                }
+                // Features without a variable keep the state the engine plans for them, their
+                // installed one.
             }
         }
         #endregion
@@ -155,7 +152,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 
         private void OnUninstallCommand()
         {
-            Messenger.Default.Register<PropertyChangedMessage<string>>(this, OnPropertyChanged);
+            // Stops conflict warnings once the user leaves this screen.
+            Messenger.Default.Unregister<PropertyChangedMessage<string>>(this, OnPropertyChanged);
 
             Model.PlanAction(LaunchAction.Uninstall);
             CurrentViewModelType = MELRATIATypes.CurrentViewModelType.Progress;
@@ -165,7 +163,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 
         private void OnRepairCommand()
         {
-            Messenger.Default.Register<PropertyChangedMessage<string>>(this, OnPropertyChanged);
+            Messenger.Default.Unregister<PropertyChangedMessage<string>>(this, OnPropertyChanged);
 
             Model.PlanAction(LaunchAction.Repair);
             CurrentViewModelType = MELRATIATypes.CurrentViewModelType.Progress;
@@ -175,7 +173,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 
         private void OnModifyCommand()
         {
-            Messenger.Default.Register<PropertyChangedMessage<string>>(this, OnPropertyChanged);
+            Messenger.Default.Unregister<PropertyChangedMessage<string>>(this, OnPropertyChanged);
 
             Model.PlanAction(LaunchAction.Modify);
             CurrentViewModelType = MELRATIATypes.CurrentViewModelType.Progress;

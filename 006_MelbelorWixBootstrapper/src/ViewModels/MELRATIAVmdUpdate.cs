@@ -66,6 +66,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
             {
                 Model.LogMessage(LogLevel.Error, exception.Message);
             }
+            process.Dispose();
         }
 
         private bool CanExecuteLinkCommand(string filePath)

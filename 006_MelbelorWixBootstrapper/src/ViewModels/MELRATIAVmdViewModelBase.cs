@@ -224,6 +224,17 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
                             {
                                 dlgConfirmed = confirmed.Value;
                                 PauseEngine = false;
+                                // The confirm window does not block, so the close was vetoed below
+                                // before this answer came; a yes is carried out here.
+                                if (dlgConfirmed && State == Support.MELRATIATypes.InstallState.Applying)
+                                {
+                                    Model.LogMessage(LogLevel.Verbose, "Cancelling...");
+                                    ActionResult = Result.Cancel;
+                                }
+                                else if (dlgConfirmed)
+                                {
+                                    ExitExecute();
+                                }
                             }
                         });
                 }
