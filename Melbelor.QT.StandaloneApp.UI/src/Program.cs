@@ -40,10 +40,7 @@ namespace Melbelor.QT.StandaloneApp.UI {
 
             NQCQsesManager qsManager = new NQCQsesManager(strPath);
             qsManager.Mode = ERunMode.Standalone;
-            Form mainForm;
-            mainForm = new NQCQseDlgQuestionManager(qsManager);
-
-            Application.Run(mainForm);
+            Application.Run(new NQCQseDlgQuestionManager(qsManager));
 
         }
 

@@ -124,8 +124,7 @@ namespace Melbelor.Wix.Bootstrapper
             Data.BalConditions = ParseBalConditionsFromXml( root );
 
             // Packages
-            List<Package> packages = ParsePackagesFromXml( root );
-            Data.Packages = packages;
+            Data.Packages = ParsePackagesFromXml( root );
 
             return Data;
         }

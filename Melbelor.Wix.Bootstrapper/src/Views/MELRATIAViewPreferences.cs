@@ -228,8 +228,7 @@ namespace Melbelor.Wix.Bootstrapper.Views
             string savedControl = XamlWriter.Save(controlToClone);
             var stringReader = new System.IO.StringReader(savedControl);
             var xmlReader = XmlReader.Create(stringReader);
-            object resultControl = XamlReader.Load(xmlReader);
-            return resultControl;
+            return XamlReader.Load(xmlReader);
         }
     }
 }

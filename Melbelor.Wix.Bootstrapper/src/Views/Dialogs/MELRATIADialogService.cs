@@ -100,7 +100,6 @@ namespace Melbelor.Wix.Bootstrapper.Views.Dialogs
             // The "as" cast yields null when the resource key is missing, so the dialog then falls
             // back to the default RadWindow style.
             dialogParameters.WindowStyle = Application.Current.Resources["RadWindowStyleDialogBox"] as Style;
-            var confirmWindows = RadWindowManager.Current.GetWindows();
 
             // The callback receives DialogResult: true for confirm, false for cancel, or null when
             // no result was set; with no callback the dialog is shown with no way to learn the
@@ -147,7 +146,6 @@ namespace Melbelor.Wix.Bootstrapper.Views.Dialogs
             // This content style is applied to RadConfirmEx and must supply the ignore button; a
             // missing key gives a null style.
             dialogParameters.ContentStyle = Application.Current.Resources["MelbelorBARadConfirmStyle"] as Style;
-            var confirmWindows = RadWindowManager.Current.GetWindows();
 
             if (callBack != null)
                 dialogParameters.Closed += (sender, e) => { callBack(e.DialogResult); };
