@@ -26,16 +26,16 @@ namespace Melbelor.QT.Text
 
             // With no arguments, Split breaks on any whitespace, and consecutive whitespace
             // produces empty entries.
-            string[] Strs = str.Split();			//1単語の配列
+            string[] words = str.Split();			//1単語の配列
             int i;
             string newText = "";								//処理後のString
             string lineText = "";								//1行のString
             string lastOneText = "";							//1行のStringの（最後の単語を含まない）前の部分
             int size = 0;								//1行のStringのサイズ
-            for (i = 0; i < Strs.Length; i++)
+            for (i = 0; i < words.Length; i++)
             {
                 //次の単語が付け加えられます
-                lineText = AddSpaceIfNeed(lineText) + Strs[i];
+                lineText = AddSpaceIfNeed(lineText) + words[i];
                 //直前の単語を含む文のサイズ
                 sizeText = TextRenderer.MeasureText(lineText, font);
 
@@ -55,8 +55,8 @@ namespace Melbelor.QT.Text
                     {
                         // The measured prefix includes the words already on this line, so the
                         // split point takes their width into account.
-                        string lastWord = AddSpaceIfNeed(lastOneText);
-                        System.Text.StringBuilder builder = new System.Text.StringBuilder(lastWord);
+                        string linePrefix = AddSpaceIfNeed(lastOneText);
+                        System.Text.StringBuilder builder = new System.Text.StringBuilder(linePrefix);
                         int j = 0;
                         while (true)
                         {
@@ -65,7 +65,7 @@ namespace Melbelor.QT.Text
                             {
                                 break;
                             }
-                            builder.Append(Strs[i][j]);
+                            builder.Append(words[i][j]);
                             j++;
                         }
                         // After the loop, the last character appended is the one that made the
@@ -75,10 +75,10 @@ namespace Melbelor.QT.Text
                         // one character, so that a character wider than the line still moves on.
                         j = Math.Max(j - 1, lastOneText.Length > 0 ? 0 : 1);
 
-                        newText = AddSpaceIfNeed(newText) + Strs[i].Substring(0, j) + "\r\n";
+                        newText = AddSpaceIfNeed(newText) + words[i].Substring(0, j) + "\r\n";
                         // The rest of the split word replaces the array entry, so when the word is
                         // tried again only the unplaced part is measured.
-                        Strs[i] = Strs[i].Substring(j);
+                        words[i] = words[i].Substring(j);
                     }
                     // These resets, together with the index step back below, retry the same word
                     // (or its remainder) on a fresh line.
@@ -94,10 +94,10 @@ namespace Melbelor.QT.Text
                 else
                 {
                     //直前の単語を新文字列に追加します。
-                    newText = AddSpaceIfNeed(newText) + Strs[i];
+                    newText = AddSpaceIfNeed(newText) + words[i];
 
                     //直前の単語の前の部分を位置処理用を登録します。
-                    lastOneText = AddSpaceIfNeed(lastOneText) + Strs[i];
+                    lastOneText = AddSpaceIfNeed(lastOneText) + words[i];
 
                     //直前の単語を含む文のサイズを記録します。
                     size = tempSize;

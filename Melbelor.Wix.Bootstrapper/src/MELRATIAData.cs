@@ -131,7 +131,7 @@ namespace Melbelor.Wix.Bootstrapper
 
         private static Dictionary<string, string> ParseBalConditionsFromXml( XPathNavigator root )
         {
-            Dictionary<string, string> Dictionary = new Dictionary<string, string>();
+            Dictionary<string, string> conditions = new Dictionary<string, string>();
 
             System.Xml.XmlNamespaceManager namespaceManager = new System.Xml.XmlNamespaceManager( root.NameTable );
             namespaceManager.AddNamespace( "p", MELRATIATypes.defaultBAXmlNamespace );
@@ -147,11 +147,11 @@ namespace Melbelor.Wix.Bootstrapper
                 // condition makes Add throw ArgumentException.
                 if( condition != null )
                 {
-                    Dictionary.Add( condition, message );
+                    conditions.Add( condition, message );
                 }
             }
 
-            return Dictionary;
+            return conditions;
         }
 
         private static List<Package> ParsePackagesFromXml( XPathNavigator root )

@@ -138,8 +138,8 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
             try
             {
                 stream = new FileStream(MelbelorBALicenseFile, FileMode.Open, FileAccess.Read);
-                IDocumentFormatProvider luaFormatProvider = new RtfFormatProvider();
-                document = luaFormatProvider.Import(stream);
+                IDocumentFormatProvider rtfFormatProvider = new RtfFormatProvider();
+                document = rtfFormatProvider.Import(stream);
 
                 // Runs after the import so the fixed text colour replaces whatever colours the RTF
                 // carries.

@@ -61,7 +61,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 			Model.BootstrapperApplication.ExecuteMsiMessage += OnExecuteMsiMessage;
 			Model.BootstrapperApplication.Error += OnError;
 			Model.BootstrapperApplication.ExecuteFilesInUse += OnExecuteFileInUse;
-			Model.BootstrapperApplication.ResolveSource += OnResolveResource;
+			Model.BootstrapperApplication.ResolveSource += OnResolveSource;
 		}
 
 		public override void Cleanup() {
@@ -82,7 +82,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 			Model.BootstrapperApplication.ExecuteMsiMessage -= OnExecuteMsiMessage;
 			Model.BootstrapperApplication.Error -= OnError;
 			Model.BootstrapperApplication.ExecuteFilesInUse -= OnExecuteFileInUse;
-			Model.BootstrapperApplication.ResolveSource -= OnResolveResource;
+			Model.BootstrapperApplication.ResolveSource -= OnResolveSource;
 			base.Cleanup();
 		}
 
@@ -424,7 +424,7 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
 			WaitForResponse();
 		}
 
-		void OnResolveResource(object sender, ResolveSourceEventArgs e) {
+		void OnResolveSource(object sender, ResolveSourceEventArgs e) {
 			if (Display.Full == Model.Command.Display) {
 				// An existing local file is used first, then a download URL. The user is asked to
 				// browse only when neither is available.

@@ -45,13 +45,13 @@ namespace Melbelor.Wix.Bootstrapper.ViewModels
           // A missing theme file leaves both dictionaries empty, so no conflict warnings are
           // shown.
           XElement xmlFile = XElement.Load(MelbelorBAThemeFile);
-          var x = from page in xmlFile.Elements("Page")
-                  where page.Attribute("Name").Value == "Startup"
-                  from auxSft in page.Elements("AuxSoftware")
-                  from chk in auxSft.Elements("Checkbox")
-                  select chk;
+          var checkboxes = from page in xmlFile.Elements("Page")
+                           where page.Attribute("Name").Value == "Startup"
+                           from auxSft in page.Elements("AuxSoftware")
+                           from chk in auxSft.Elements("Checkbox")
+                           select chk;
 
-          foreach (var chk in x)
+          foreach (var chk in checkboxes)
           {
             // Add throws on a duplicate checkbox Name, which is not caught here and aborts the
             // rest of the read.

@@ -96,13 +96,13 @@ namespace Melbelor.Wix.Bootstrapper.Views
                 // Only Page elements named "Preferences" are used, and every Page needs a Name
                 // attribute. A missing theme file leaves the list empty, but other load or
                 // attribute errors are not caught here.
-                var item = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
-                           where pg.Attribute("Name").Value == "Preferences"
-                           from options in pg.Elements("Options")
-                           from chk in options.Elements("Checkbox")
-                           select chk;
+                var checkboxes = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
+                                 where pg.Attribute("Name").Value == "Preferences"
+                                 from options in pg.Elements("Options")
+                                 from chk in options.Elements("Checkbox")
+                                 select chk;
 
-                foreach (var cb in item)
+                foreach (var cb in checkboxes)
                 {
                     var element = new CheckBox();
                     // The Name attribute is both the control name and the key into
@@ -128,36 +128,36 @@ namespace Melbelor.Wix.Bootstrapper.Views
         {
             try
             {
-                var item = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
-                           where pg.Attribute("Name").Value == "Preferences"
-                           from loc in pg.Elements("Locations")
-                           from txtBx in loc.Elements("Textbox")
-                           select txtBx;
+                var textboxes = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
+                                where pg.Attribute("Name").Value == "Preferences"
+                                from loc in pg.Elements("Locations")
+                                from txtBx in loc.Elements("Textbox")
+                                select txtBx;
 
 
-                foreach (var txtBx in item)
+                foreach (var txtBx in textboxes)
                 {
                     // Each Textbox element becomes one grid row: caption in column 0, path box in
                     // column 1, browse button in column 2.
-                    var element1 = new TextBlock() { Text = txtBx.Attribute("Caption").Value };
+                    var caption = new TextBlock() { Text = txtBx.Attribute("Caption").Value };
                     // add all elements to the same row.
-                    element1.VerticalAlignment = VerticalAlignment.Center;
-                    element1.Padding = new Thickness(0, 0, 0, 2);
+                    caption.VerticalAlignment = VerticalAlignment.Center;
+                    caption.Padding = new Thickness(0, 0, 0, 2);
 
-                    var element2 = new TextBox()
+                    var pathBox = new TextBox()
                     {
                         Name = txtBx.Attribute("Name").Value,
                         Margin = new Thickness(0, 4, 0, 4)
                     };
-                    element2.SetBinding(TextBox.TextProperty,
-                        new Binding($"AdditionalPaths[{element2.Name}]") {Source = DataContext });
+                    pathBox.SetBinding(TextBox.TextProperty,
+                        new Binding($"AdditionalPaths[{pathBox.Name}]") {Source = DataContext });
 
                     // The button is copied through XAML so it looks like BrowseBtn. XamlWriter
                     // does not carry event handlers, so the copy gets its own Click handler below.
-                    var element3 = CloneControl(BrowseBtn) as RadButton;
-                    // element2 is declared inside the loop, so each button opens the dialog for
+                    var browseButton = CloneControl(BrowseBtn) as RadButton;
+                    // pathBox is declared inside the loop, so each button opens the dialog for
                     // its own row's box.
-                    element3.Click += (s, e) => { ShowFolderBrowserDialog(element2); };
+                    browseButton.Click += (s, e) => { ShowFolderBrowserDialog(pathBox); };
 
 
                     RowDefinition rd = new RowDefinition()
@@ -168,17 +168,17 @@ namespace Melbelor.Wix.Bootstrapper.Views
                     // already holds InstallPathBox, so two entries land in rows 1 and 2.
                     locationsGrid.RowDefinitions.Add(rd);
 
-                    locationsGrid.Children.Add(element1);
-                    locationsGrid.Children.Add(element2);
-                    locationsGrid.Children.Add(element3);
+                    locationsGrid.Children.Add(caption);
+                    locationsGrid.Children.Add(pathBox);
+                    locationsGrid.Children.Add(browseButton);
 
-                    Grid.SetColumn(element1, 0);
-                    Grid.SetColumn(element2, 1);
-                    Grid.SetColumn(element3, 2);
+                    Grid.SetColumn(caption, 0);
+                    Grid.SetColumn(pathBox, 1);
+                    Grid.SetColumn(browseButton, 2);
 
-                    Grid.SetRow(element1, locationsGrid.RowDefinitions.Count() - 1);
-                    Grid.SetRow(element2, locationsGrid.RowDefinitions.Count() - 1);
-                    Grid.SetRow(element3, locationsGrid.RowDefinitions.Count() - 1);
+                    Grid.SetRow(caption, locationsGrid.RowDefinitions.Count() - 1);
+                    Grid.SetRow(pathBox, locationsGrid.RowDefinitions.Count() - 1);
+                    Grid.SetRow(browseButton, locationsGrid.RowDefinitions.Count() - 1);
                 }
             }
             catch (FileNotFoundException)
@@ -193,13 +193,13 @@ namespace Melbelor.Wix.Bootstrapper.Views
         {
             try
             {
-                var item = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
-                           where pg.Attribute("Name").Value == "Preferences"
-                           from options in pg.Elements("Shortcuts")
-                           from chk in options.Elements("Checkbox")
-                           select chk;
+                var checkboxes = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
+                                 where pg.Attribute("Name").Value == "Preferences"
+                                 from options in pg.Elements("Shortcuts")
+                                 from chk in options.Elements("Checkbox")
+                                 select chk;
 
-                foreach (var cb in item)
+                foreach (var cb in checkboxes)
                 {
                     var element = new CheckBox();
                     element.Name = cb.Attribute("Name").Value;

@@ -60,23 +60,23 @@ namespace Melbelor.Wix.Bootstrapper.Views
         {
             try
             {
-                var item = XElement.Load(MelbelorBAThemeFile);
+                var doc = XElement.Load(MelbelorBAThemeFile);
                 // Checkboxes come from AuxSoftware elements of the "Startup" page.
-                var auxSoftware = from pg in item.Elements("Page")
+                var auxSoftware = from pg in doc.Elements("Page")
                                   where pg.Attribute("Name").Value == "Startup"
                                   from chk in pg.Elements("AuxSoftware").Elements("Checkbox")
                                   select chk;
                 // Only the first AuxSoftware element that has a Label sets the heading, with a
                 // colon added. For example, Label="Extras" shows "Extras:". Without any Label, the
                 // text from XAML stays.
-                var label = from pg in item.Elements("Page")
-                            where pg.Attribute("Name").Value == "Startup"
-                            from chk in pg.Elements("AuxSoftware")
-                            where chk.Attribute("Label") != null
-                            select chk;
-                if (label.ToList().Count > 0)
+                var auxSofts = from pg in doc.Elements("Page")
+                               where pg.Attribute("Name").Value == "Startup"
+                               from auxSft in pg.Elements("AuxSoftware")
+                               where auxSft.Attribute("Label") != null
+                               select auxSft;
+                if (auxSofts.ToList().Count > 0)
                 {
-                    AuxSoftLabel.Text = label.ToList()[0].Attribute("Label").Value + ":";
+                    AuxSoftLabel.Text = auxSofts.ToList()[0].Attribute("Label").Value + ":";
                 }
 
                 foreach (var chk in auxSoftware)
@@ -107,13 +107,13 @@ namespace Melbelor.Wix.Bootstrapper.Views
             {
                 // Reads the "Preferences" page, so this page lists the same options, bound to the
                 // same AdditionalOptions keys, as the preferences view.
-                var item = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
-                           where pg.Attribute("Name").Value == "Preferences"
-                           from options in pg.Elements("Options")
-                           from chk in options.Elements("Checkbox")
-                           select chk;
+                var checkboxes = from pg in XElement.Load(MelbelorBAThemeFile).Elements("Page")
+                                 where pg.Attribute("Name").Value == "Preferences"
+                                 from options in pg.Elements("Options")
+                                 from chk in options.Elements("Checkbox")
+                                 select chk;
 
-                foreach (var cb in item)
+                foreach (var cb in checkboxes)
                 {
                     var element = new CheckBox();
                     element.Name = cb.Attribute("Name").Value;

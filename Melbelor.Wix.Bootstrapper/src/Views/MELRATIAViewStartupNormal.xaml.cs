@@ -66,8 +66,8 @@ namespace Melbelor.Wix.Bootstrapper.Views
                     }
                     // Items come from every Language node, but only the first node's Name keys the
                     // binding: Name="Main" binds SelectedIndex to Languages[Main].
-                    string ind = posLang.FirstOrDefault().Attribute("Name").Value;
-                    var selNdx = new System.Windows.Data.Binding($"Languages[{ind}]");
+                    string languageName = posLang.FirstOrDefault().Attribute("Name").Value;
+                    var selNdx = new System.Windows.Data.Binding($"Languages[{languageName}]");
                     // Source is the DataContext at load time, so a later DataContext change does
                     // not rebind.
                     selNdx.Source = DataContext;
